@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class FreeCoinButton : MonoBehaviour {
+	
+	string DialoguePath = "UIRes/Dialogues/OnlineDialogue";
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+
+	void OnPress(bool IsPress){
+		if(IsPress){
+			transform.localScale = new Vector3(1.1f,1.1f,1.1f);
+		}else{
+			transform.localScale = new Vector3(1.0f,1.0f,1.0f);
+		}
+	}
+
+	void OnClick(){
+		OpenCorrectDialogue();
+	}
+
+	private void OpenCorrectDialogue(){
+		GameData.DialogueIsOpen = true;
+		Transform Anchor = GameObject.Find("Camera/Anchor/Panel/Content").transform;
+		GameObject DialogueGo = (GameObject)Resources.Load<GameObject> (DialoguePath);
+		GameObject DialogueObj = Instantiate (DialogueGo) as GameObject;
+		DialogueObj.transform.parent = Anchor;
+		DialogueObj.transform.localScale = new Vector3 (1.0f, 1.0f, 1.0f);
+	}
+}
