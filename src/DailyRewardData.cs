@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public class DailyRewardData
+{
+	public List<DailyRewardRow> DailyReward;
+}

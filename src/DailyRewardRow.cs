@@ -1,0 +1,6 @@
+public class DailyRewardRow
+{
+	public int TheDays;
+	
+	public int Number;
+}

@@ -1,0 +1,8 @@
+public class LeveRow
+{
+	public int Index;
+	
+	public int BeginExperience;
+	
+	public int EndExperience;
+}

@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public class OnlineRewardData
+{
+	public List<OnlineRewardRow> OnlineReward;
+}

@@ -1,0 +1,8 @@
+public class OnlineRewardRow
+{
+	public int Index;
+	
+	public int Minutes;
+	
+	public int Number;
+}

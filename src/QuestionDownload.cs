@@ -1,0 +1,6 @@
+public class QuestionDownload
+{
+	public int Index;
+	
+	public int QuestionType;
+}

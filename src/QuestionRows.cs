@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public class QuestionRows
+{
+	public List<QuestionRow> Question;
+}

@@ -1,0 +1,4 @@
+public class TipRow
+{
+	public string Text;
+}

@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public class UpLeve
+{
+	public List<LeveRow> Leve;
+}
