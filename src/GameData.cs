@@ -113,6 +113,7 @@ public class GameData : MonoBehaviour {
 		// DailyCount rises at most once per calendar day, and only when SavaData runs on a later
 		// date than the stored one.
 		if(nowDate > baseDate){
+			DailyDate = newDate;
 			PlayerPrefs.SetString (DailyKey,newDate);
 			DailyCount ++;
 			PlayerPrefs.SetInt(DailyCountKey,DailyCount);

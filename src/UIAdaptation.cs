@@ -37,8 +37,8 @@ public class UIAdaptation : MonoBehaviour
 		
 		if(standard_width < standard_height)
 		{
-			device_rate = device_height * device_width;
-			standard_rate = standard_height * standard_width;
+			device_rate = device_height / device_width;
+			standard_rate = standard_height / standard_width;
 		}
 		
 		//竖屏模式的需要这样调整
