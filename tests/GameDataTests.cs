@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using UnityEngine;
 using Xunit;
 
@@ -84,5 +85,41 @@ public class GameDataTests : GameTest
 		string Shipped = ((TextAsset)Resources.Load("SysData/CommConfig/Tips")).text;
 
 		Assert.Contains("\"" + GameData.GetTips() + "\"", Shipped);
+	}
+
+	[Fact]
+	public void LeaderboardKeepsTheEscapedNameKeyScoreAndLevel()
+	{
+		GameData.InitData();
+		GameData.Experience = 120;
+		GameData.Leve = 2;
+		DSetting.SavaPlayerName("小 明&");
+
+		Send(GameData.SavaDataToNet());
+
+		Assert.Equal("name=小 明& score=120 leve=2", Server.Scores[GameData.UserKey]);
+		Assert.Contains("Request Ok", Log.ToString());
+	}
+
+	[Fact]
+	public void LeaderboardRequestWithNoServerFails()
+	{
+		GameData.InitData();
+		Cdn.Close();
+		try
+		{
+			Send(GameData.SavaDataToNet());
+		}
+		finally
+		{
+			Cdn = Server.Start(Port);
+		}
+
+		Assert.Contains("Request Failed", Log.ToString());
+	}
+
+	static void Send(IEnumerator Request)
+	{
+		while (Request.MoveNext()) { }
 	}
 }

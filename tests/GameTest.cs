@@ -1,15 +1,30 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Each test starts as a new player: an empty save folder, default screen, no dialogue open,
-// and the console captured to read what the game logs and asks of Android.
+// and the console captured to read what the game logs and asks of Android. The CDN and
+// leaderboard stand-in runs on a free port, and the game reaches it through http_proxy.
 public abstract class GameTest : IDisposable
 {
+	protected static int Port;
+	protected static HttpListener Cdn;
 	protected StringWriter Log = new StringWriter();
+
+	static GameTest()
+	{
+		TcpListener Free = new TcpListener(IPAddress.Loopback, 0);
+		Free.Start();
+		Port = ((IPEndPoint)Free.LocalEndpoint).Port;
+		Free.Stop();
+		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + Port);
+		Cdn = Server.Start(Port);
+	}
 
 	protected GameTest()
 	{
@@ -18,6 +33,8 @@ public abstract class GameTest : IDisposable
 		Screen.height = 480;
 		GameData.DialogueIsOpen = false;
 		GameData.OnOrder = false;
+		Questions.QuestionIndex = 0;
+		Questions.QuestionList = null;
 		Console.SetOut(Log);
 	}
 
