@@ -81,7 +81,6 @@ public class ContentTests : GameTest
 	{
 		Questions.QuestionIndex = 2;
 		Load("Content");
-		Player.Frame();
 
 		Assert.Equal("金币: 15", Label(Dialogues + "GiftDialogue(Clone)/Content/CoinLabel").text);
 		Click(Dialogues + "GiftDialogue(Clone)/Content/ContinueButton");
@@ -100,7 +99,6 @@ public class ContentTests : GameTest
 	{
 		Progress(5, Index);
 		Load("Content");
-		Player.Frame();
 
 		Click(Dialogues + Button);
 

@@ -23,17 +23,25 @@ namespace UnityEngine
 			return new[] { Node.gameObject }.Concat(Node.Children.ToList().SelectMany(Tree));
 		}
 
-		// Start before an object's first Update, then Update for every active object.
+		// Start before an object's first Update (objects made in a Start too), then Update for every active object.
 		public static void Frame()
 		{
-			List<Component> Live = All().Where(G => G.activeInHierarchy).SelectMany(G => G.Components).ToList();
-			foreach (Component C in Live.Where(C => !C.Started).ToList())
+			List<Component> Waiting;
+			while ((Waiting = Live().Where(C => !C.Started).ToList()).Count > 0)
 			{
-				C.Started = true;
-				C.Send("Start");
+				foreach (Component C in Waiting.Where(C => C.gameObject.activeInHierarchy))
+				{
+					C.Started = true;
+					C.Send("Start");
+				}
 			}
-			foreach (Component C in Live.Where(C => C.gameObject.activeInHierarchy)) C.Send("Update");
+			foreach (Component C in Live().Where(C => C.gameObject.activeInHierarchy)) C.Send("Update");
 			Input.Key = KeyCode.None;
+		}
+
+		static List<Component> Live()
+		{
+			return All().Where(G => G.activeInHierarchy).SelectMany(G => G.Components).ToList();
 		}
 
 		// A touch on an object, as NGUI hands it on: pressed, released, clicked.
