@@ -9,14 +9,6 @@ public class ContentTests : GameTest
 	const string Frame = Content + "/FrameContent/FrameSprite/";
 	const string Dialogues = "Camera/Anchor/Panel/ContentDialogue/";
 
-	static void Progress(int Saved, int Playing = 0)
-	{
-		GameData.InitData();
-		GameData.QuestionIndex = Saved;
-		GameData.SavaData();
-		Questions.QuestionIndex = Playing;
-	}
-
 	static UILabel Label(string Path)
 	{
 		return GameObject.Find(Path).GetComponent<UILabel>();

@@ -43,6 +43,15 @@ public abstract class GameTest : IDisposable
 		Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
 	}
 
+	// Saves the player's progress; Playing is the question to be played, 0 for the saved one.
+	protected static void Progress(int Saved, int Playing = 0)
+	{
+		GameData.InitData();
+		GameData.QuestionIndex = Saved;
+		GameData.SavaData();
+		Questions.QuestionIndex = Playing;
+	}
+
 	protected static void Load(string Scene)
 	{
 		Application.LoadLevel(Scene);

@@ -7,14 +7,6 @@ public class ListTests : GameTest
 {
 	const string List = "Camera/Anchor/Panel/Content/List";
 
-	static void Load(int Saved)
-	{
-		GameData.InitData();
-		GameData.QuestionIndex = Saved;
-		GameData.SavaData();
-		Load("leve");
-	}
-
 	static string[] Pages()
 	{
 		return GameObject.Find(List).transform.Cast<Transform>().Select(P => P.name + " " + P.childCount).ToArray();
@@ -33,7 +25,8 @@ public class ListTests : GameTest
 	{
 		QuestionStorage.SavaQuestionData(new QuestionData { Index = 2, StarNumber = 2, QuestionType = 4 });
 		QuestionStorage.SavaDownQuestionData(1, new List<QuestionDownload> { new QuestionDownload { Index = 26, QuestionType = 5 } });
-		Load(3);
+		Progress(3);
+		Load("leve");
 
 		Assert.Equal(new[] { "QuestionPanel_0000 20", "QuestionPanel_0001 20", "QuestionPanel_0002 20" }, Pages());
 		Assert.Equal(new[] { "1 open star0", "2 open star2 type4", "3 open star0", "4 locked star0 type1", "26 locked star0 type5", "27 locked star0" },
@@ -43,7 +36,8 @@ public class ListTests : GameTest
 	[Fact]
 	public void ListIsCentredOnThePlayersPageAndAgainWhenTheLastPageHasItsItems()
 	{
-		Load(45);
+		Progress(45);
+		Load("leve");
 		Assert.Equal(5, Pages().Length);
 		Assert.Equal(-400, GameObject.Find(List).transform.localPosition.x);
 
@@ -57,7 +51,8 @@ public class ListTests : GameTest
 	[Fact]
 	public void PagesAreAddedAndRemovedOnlyPastTheFirstThree()
 	{
-		Load(1);
+		Progress(1);
+		Load("leve");
 		ListPanel Panel = GameObject.Find(List).GetComponent<ListPanel>();
 
 		Panel.AddQuestionPanel(-1, false);
