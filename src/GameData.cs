@@ -323,6 +323,7 @@ public class GameData : MonoBehaviour {
 		}else{
 			Debug.Log("Request Ok");
 		}
+		www.Dispose();
 	}
 
 	static string GetGuid()
