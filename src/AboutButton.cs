@@ -51,7 +51,7 @@ public class AboutButton : MonoBehaviour {
 		string SProgress = "升级进度: ";
 		int Progress = GameData.GetUpLeveProgress ();
 		if (Progress > 100)  Progress = 99;
-		float FProgress = (float)Progress / 100.0f;
+		float FProgress = Progress / 100.0f;
 		SProgress += Progress.ToString ();
 		SProgress += "%";
 		Dialogue.transform.FindChild ("Content/ProssBar/BarSprite/ProssLabel").GetComponent<UILabel> ().text = SProgress;

@@ -175,7 +175,7 @@ public class ContentInit : MonoBehaviour {
 	private void OpenDialogue(string path ,int Coin = 0,int MaxVal = 0)
 	{
 		Transform DialoguePanel = GameObject.Find ("Camera/Anchor/Panel/ContentDialogue").transform;
-		GameObject go = (GameObject)Resources.Load<GameObject> (path);
+		GameObject go = Resources.Load<GameObject> (path);
 		GameObject Obj = Instantiate (go) as GameObject;
 		Obj.transform.parent = DialoguePanel;
 		Obj.transform.localScale = new Vector3 (1.0f, 1.0f, 1.0f);
@@ -221,7 +221,7 @@ public class ContentInit : MonoBehaviour {
 				Bundle = www.assetBundle;
 				if(Bundle!=null){
 					string AtlasName = Bundle.mainAsset.name;
-					TextAsset Config = (TextAsset)Bundle.Load(AtlasName,typeof(TextAsset)) as TextAsset;
+					TextAsset Config = Bundle.Load(AtlasName,typeof(TextAsset)) as TextAsset;
 					Questions.QuestionList = JsonMapper.ToObject<QuestionRows>(Config.text).Question;
 					
 					Row = Questions.GetQuestionRow(Questions.QuestionIndex,false);  
@@ -239,7 +239,7 @@ public class ContentInit : MonoBehaviour {
 						bundle.Unload(true);
 					}else{
 						string AtlasName = bundle.mainAsset.name;
-						TextAsset Config = (TextAsset)bundle.Load(AtlasName,typeof(TextAsset)) as TextAsset;
+						TextAsset Config = bundle.Load(AtlasName,typeof(TextAsset)) as TextAsset;
 						List<QuestionRow>	list = JsonMapper.ToObject<QuestionRows>(Config.text).Question;
 						bundle.Unload(true);
 						
@@ -274,7 +274,7 @@ public class ContentInit : MonoBehaviour {
 		
 		GameData.DialogueIsOpen = true;
 		
-		GameObject go = (GameObject)Resources.Load<GameObject> (path);
+		GameObject go = Resources.Load<GameObject> (path);
 		GameObject AlertObj = Instantiate (go) as GameObject;
 		AlertObj.transform.parent = this.transform;
 		AlertObj.transform.localScale = new Vector3 (1.0f, 1.0f, 1.0f);

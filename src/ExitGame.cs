@@ -20,7 +20,7 @@ public class ExitGame : MonoBehaviour {
 	private void OpenDialogue(){
 		GameData.DialogueIsOpen = true;
 		Transform Anchor = GameObject.Find("Camera/Anchor/Panel/Content").transform;
-		GameObject DialogueGo = (GameObject)Resources.Load<GameObject> (AlertDialoguePath);
+		GameObject DialogueGo = Resources.Load<GameObject> (AlertDialoguePath);
 		GameObject DialogueObj = Instantiate (DialogueGo) as GameObject;
 		DialogueObj.transform.parent = Anchor;
 		DialogueObj.transform.localScale = new Vector3 (1.0f, 1.0f, 1.0f);

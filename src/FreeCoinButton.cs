@@ -29,7 +29,7 @@ public class FreeCoinButton : MonoBehaviour {
 	private void OpenCorrectDialogue(){
 		GameData.DialogueIsOpen = true;
 		Transform Anchor = GameObject.Find("Camera/Anchor/Panel/Content").transform;
-		GameObject DialogueGo = (GameObject)Resources.Load<GameObject> (DialoguePath);
+		GameObject DialogueGo = Resources.Load<GameObject> (DialoguePath);
 		GameObject DialogueObj = Instantiate (DialogueGo) as GameObject;
 		DialogueObj.transform.parent = Anchor;
 		DialogueObj.transform.localScale = new Vector3 (1.0f, 1.0f, 1.0f);

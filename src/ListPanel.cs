@@ -18,7 +18,7 @@ public class ListPanel : MonoBehaviour {
 	
 	void Start () {
 		
-		QuestionItemObjct = (GameObject)Resources.Load<GameObject> (ItemPath);
+		QuestionItemObjct = Resources.Load<GameObject> (ItemPath);
 		int CurIndex = GameData.QuestionIndex;
 		int Count = (CurIndex/PageCount+2)*PageCount;		
 		int PCount = Count/PageCount;		
@@ -160,7 +160,7 @@ public class ListPanel : MonoBehaviour {
 	
 	private void InitQuestionPanel(List<QuestionData> ItemList,int Index,bool IsLast){
 		if(QuestionPanel == null){
-			QuestionPanel = (GameObject)Resources.Load<GameObject> (QuestionPanelPath);
+			QuestionPanel = Resources.Load<GameObject> (QuestionPanelPath);
 		}
 		
 		GameObject m_QuestionPanel = Instantiate (QuestionPanel) as GameObject;
