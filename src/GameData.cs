@@ -78,9 +78,8 @@ public class GameData : MonoBehaviour {
 
 		// The user key is created once per device and then reused from PlayerPrefs.
 		if (UserKey == string.Empty) {
-			string userKey = GetGuid();
-			UserKey = userKey;
-			PlayerPrefs.SetString(FoodieUserKey,userKey);
+			UserKey = GetGuid();
+			PlayerPrefs.SetString(FoodieUserKey,UserKey);
 		}
 		if(OnlineRewardIndex < 1){
 			OnlineRewardIndex = 1;
@@ -258,9 +257,8 @@ public class GameData : MonoBehaviour {
 			Tips confContent = JsonMapper.ToObject<Tips> (asset.text);
 			ListTips = confContent.Tip;
 		}
-		int r = ListTips.Count;
 		// The integer Range excludes its maximum, so index runs from 0 to Count-1.
-		int index = UnityEngine.Random.Range(0,r);
+		int index = UnityEngine.Random.Range(0,ListTips.Count);
 
 		return ListTips[index].Text;
 		
@@ -349,13 +347,12 @@ public class GameData : MonoBehaviour {
 			try
 			{
 				//相差时间 
-				TimeSpan b_baseDate = new TimeSpan(nowDate.Ticks);
-				TimeSpan b_nowDate = new TimeSpan(baseDate.Ticks);
-				if(b_baseDate > b_nowDate){
+				TimeSpan b_nowDate = new TimeSpan(nowDate.Ticks);
+				TimeSpan b_baseDate = new TimeSpan(baseDate.Ticks);
+				if(b_nowDate > b_baseDate){
 					return TimeSpan.Zero;
 				}
-				TimeSpan ts = b_baseDate.Subtract(b_nowDate).Duration();
-				return ts;
+				return b_nowDate.Subtract(b_baseDate).Duration();
 			}
 			catch
 			{   //日期转换出错时按两日期相差0天处理 
