@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class ExitGame : MonoBehaviour {
 
-	string AlertDialoguePath = "UIRes/Dialogues/ExitDialogue";
+	string DialoguePath = "UIRes/Dialogues/ExitDialogue";
 
 	// Use this for initialization
 	void Start () {
@@ -19,10 +19,10 @@ public class ExitGame : MonoBehaviour {
 
 	private void OpenDialogue(){
 		GameData.DialogueIsOpen = true;
-		Transform Anchor = GameObject.Find("Camera/Anchor/Panel/Content").transform;
-		GameObject DialogueGo = Resources.Load<GameObject> (AlertDialoguePath);
+		Transform Content = GameObject.Find("Camera/Anchor/Panel/Content").transform;
+		GameObject DialogueGo = Resources.Load<GameObject> (DialoguePath);
 		GameObject DialogueObj = Instantiate (DialogueGo) as GameObject;
-		DialogueObj.transform.parent = Anchor;
+		DialogueObj.transform.parent = Content;
 		DialogueObj.transform.localScale = new Vector3 (1.0f, 1.0f, 1.0f);
 	}
 }

@@ -23,15 +23,15 @@ public class FreeCoinButton : MonoBehaviour {
 	}
 
 	void OnClick(){
-		OpenCorrectDialogue();
+		OpenDialogue();
 	}
 
-	private void OpenCorrectDialogue(){
+	private void OpenDialogue(){
 		GameData.DialogueIsOpen = true;
-		Transform Anchor = GameObject.Find("Camera/Anchor/Panel/Content").transform;
+		Transform Content = GameObject.Find("Camera/Anchor/Panel/Content").transform;
 		GameObject DialogueGo = Resources.Load<GameObject> (DialoguePath);
 		GameObject DialogueObj = Instantiate (DialogueGo) as GameObject;
-		DialogueObj.transform.parent = Anchor;
+		DialogueObj.transform.parent = Content;
 		DialogueObj.transform.localScale = new Vector3 (1.0f, 1.0f, 1.0f);
 	}
 }
